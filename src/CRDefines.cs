@@ -83,6 +83,14 @@ public enum CRDoorValveState {
 	DoorValveUp = 1,
 }
 
+/// <summary>
+/// DoorClose = 1 is read as "the round has begun" (CRPlayer's damage, CRExampleSkin).
+/// </summary>
+public enum CREntranceDoorStatus {
+	DoorOpen = 0,
+	DoorClose = 1,
+}
+
 public enum CRGameState {
 	InGame = 0,
 	GamePause = 1,
@@ -342,4 +350,12 @@ public enum CRValveID {
 	ValvePropID25 = 74,
 	ValvePropID2_3 = 75,
 	ValveIDNULL = 255,
+}
+
+/// <summary>
+/// The values CRPlayer writes into mWinOrLose: 0 for a win, 1 for a loss.
+/// </summary>
+public enum CRWinOrLoseStatus {
+	CRWin = 0,
+	CRLose = 1,
 }

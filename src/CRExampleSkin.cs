@@ -44,7 +44,7 @@ public class CRExampleSkin : MonoBehaviour {
 		if(!characterChoose){
 			if(CRMultiplayerManager.mInstance.mEDoorOpenOrClose == 1)
 			{
-				if(CRPlayer.mInstance.m_Playertype == CRCharacterType.StateCop)
+				if(CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerCop)
 				{
 					handmaterial.mainTexture = copHand;
 					characterChoose = true;

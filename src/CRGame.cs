@@ -202,7 +202,7 @@ public class CRGame : MonoBehaviour {
 		//处理警察先死亡的情况
 		if(PhotonNetwork.connected)
 		{
-			if(CRPlayer.mInstance.getLifeState() == CRLifeState.PlayerDead)
+			if(CRPlayer.mInstance.getLifeState() == CRLifeState.Null)
 			{
 				if(CRMultiplayerManager.mInstance.GetTmpLivePlayerInfoList().Count > 0)
 				{
@@ -214,7 +214,7 @@ public class CRGame : MonoBehaviour {
 					//针对玩家两个都没打中的情况下，游戏结算
 					if((int)CRMultiplayerManager.mInstance.mGameRoundTimeRest != (int)CRMultiplayerManager.CR_MAX_GAME_ROUND_TIME)
 					{
-						GrowthManagerKit.AddCoins(20);
+						UserDataKit.AddCoins(20);
 						displayWinOrLose(true);
 						CRMultiplayerManager.mInstance.SetRoomJoinableStatus(true);
 					}
@@ -267,7 +267,7 @@ public class CRGame : MonoBehaviour {
 				//针对玩家两个都没打中，但是地图上没有销毁人物的情况进行处理
 				if((int)CRMultiplayerManager.mInstance.mGameRoundTimeRest != (int)CRMultiplayerManager.CR_MAX_GAME_ROUND_TIME)
 				{
-					if(PhotonNetwork.connected && CRPlayer.mInstance.getLifeState() == CRLifeState.PlayerDead)
+					if(PhotonNetwork.connected && CRPlayer.mInstance.getLifeState() == CRLifeState.Null)
 					{
 						if(CRMultiplayerManager.mInstance.GetTmpLivePlayerInfoList().Count == 0)
 						{

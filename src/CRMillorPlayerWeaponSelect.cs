@@ -20,7 +20,7 @@ public class CRMillorPlayerWeaponSelect : MonoBehaviour
     
     private void Start() 
     {
-        if (pInfo.mThemeType == CRThemeType.ThemeDefault)
+        if (pInfo.mThemeType == CRThemeType.ThemeNormal)
         {
             //xmas添加的道具
             transform.Find("Capsule/handother/handrightThemeChristmas").gameObject.SetActive(false);

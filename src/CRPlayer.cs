@@ -2,11 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum CRPlayerType {
-	PlayerCop = 0,
-	PlayerRobber = 1,
-}
-
 public class CRPlayer : MonoBehaviour {
 	
 	public static CRPlayer				mInstance = null;
@@ -319,7 +314,7 @@ public class CRPlayer : MonoBehaviour {
 		m_TimeCount += Time.deltaTime;
 		m_HungerTimeCount += Time.deltaTime;
         UpdateFallDamage();
-        if (CRGame.mInstance.m_Gamestate == CRGameState.GameMulti)
+        if (CRGame.mInstance.m_Gamestate == CRGameState.InGame)
         {
             if (m_Lifestate == CRLifeState.Live)
             {
@@ -612,7 +607,7 @@ public class CRPlayer : MonoBehaviour {
 	}
 	
 	public void DamageToPlayerStrOnline(string damageInfo) {
-		if(CRGame.mInstance.m_Gamestate == CRGameState.GameMulti) {
+		if(CRGame.mInstance.m_Gamestate == CRGameState.InGame) {
 			string[] myArr = damageInfo.Split('@');
 			if (myArr.Length < 2) {
 				return;

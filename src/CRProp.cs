@@ -1,24 +1,5 @@
 using UnityEngine;
 
-public enum CRPropType
-{
-    PropHand = 0,
-    PropClub = 1,
-    PropSword = 2,
-    PropBow = 3,
-    PropLadder = 4,
-    PropValve = 5,
-
-    PropFood1 = 20,
-    PropFood2 = 21,
-}
-
-public enum CRPropState
-{
-	PropInFree = 0,
-	PropInPlayer = 1,
-}
-
 public class CRProp : MonoBehaviour {
     public CRPropType m_Proptype;
     public CRPropState m_Propstate;
@@ -46,7 +27,7 @@ public class CRProp : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider other) {
-		if(m_Propstate == CRPropState.PropInFree) {
+		if(m_Propstate == CRPropState.PropInGround) {
 			if(other.gameObject.tag == "Player") {
 
 				m_Propstate = CRPropState.PropInPlayer;

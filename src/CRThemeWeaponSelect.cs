@@ -5,7 +5,7 @@ public class CRThemeWeaponSelect : MonoBehaviour
     // Use this for initialization
     void Start () 
     {
-        if (GrowthManagerKit.GetCurTheme() == CRThemeType.ThemeDefault)
+        if (GrowthManagerKit.GetCurTheme() == CRThemeType.ThemeNormal)
         {
             //隐藏xmas武器
             transform.Find("LookObject/Main Camera/Weapon Camera/WeaponManager/Bow/handother1/handright1/bowChristmas").gameObject.renderer.enabled = false;

@@ -68,9 +68,9 @@ public class MultiplayerSelectDirector : Photon.MonoBehaviour {
 		{
 			ToSubSceneInWorldWide(MSD_SubSceneInWorldWide.RoomChoice);
 			ToSubScene(MSD_SubScene.WorldWide);
-			if(UserDataController.GetMyRoomName() == string.Empty)
+			if(UserDataKit.GetMyRoomName() == string.Empty)
 			{
-				UserDataController.SetMyRoomName( "Room Name "+Random.Range(111 ,999));
+				UserDataKit.SetMyRoomName( "Room Name "+Random.Range(111 ,999));
 			}
 
 			mLoadingLabel.text = "Loading...";
@@ -282,7 +282,7 @@ public class MultiplayerSelectDirector : Photon.MonoBehaviour {
 			{"roundtime",   mWWMaxRoundTime.ToString() } } ;
 		
 		
-		PhotonNetwork.CreateRoom(UserDataController.GetMyRoomName(), true, true, mWWMaxPlayersNum, customRoomProp, customRoomProperties);
+		PhotonNetwork.CreateRoom(UserDataKit.GetMyRoomName(), true, true, mWWMaxPlayersNum, customRoomProp, customRoomProperties);
 		PhotonNetwork.playerName = PlayerPrefs.GetString ("LocalMultiplayerNickName", "New Player");
 		
 		StopAllCoroutines();

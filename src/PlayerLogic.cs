@@ -339,7 +339,7 @@ public class PlayerLogic : MonoBehaviour
 	{
 		CNRMultiplayerManager.mInstance.BroadcastKillEventMessageOnlineAdapt(killTargetId);
 		//控制杀敌数量数据库加1
-		if(CNRMultiplayerManager.mInstance.multiplayerMode == MultiMode.PhotonLocalOnline)
+		if(CNRMultiplayerManager.mInstance.multiplayerMode == MultiMode.LocalWiFi)
 		{
 			CNRMultiplayerManager.mInstance.LocalMultiplayerKillDataAdd(1);
 			

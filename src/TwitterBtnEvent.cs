@@ -42,7 +42,7 @@ public class TwitterBtnEvent : MonoBehaviour
 	void Start()
 	{
 		canUseTweetSheet = TwitterBinding.isTweetSheetSupported() && TwitterBinding.canUserTweet();
-		Application.CaptureScreenshot( FacebookGUIManager.screenshotFilename );
+		Application.CaptureScreenshot( FacebookBtnEvent.screenshotFilename );
 		TwitterBinding.init( "YOUR_TWITTER_CONSUMER_KEY", "YOUR_TWITTER_CONSUMER_SECRET" );
 	}
 		
@@ -62,7 +62,7 @@ public class TwitterBtnEvent : MonoBehaviour
 			
 			if(canUseTweetSheet){
 				
-				string pathToImage = Application.persistentDataPath + "/" + FacebookGUIManager.screenshotFilename;
+				string pathToImage = Application.persistentDataPath + "/" + FacebookBtnEvent.screenshotFilename;
 				TwitterBinding.showTweetComposer("I'm playing Survival Games - Mine Mini Game. Join me, guys!#SurvivalGames",pathToImage);
 			}
 		
@@ -76,7 +76,7 @@ public class TwitterBtnEvent : MonoBehaviour
 	IEnumerator ShowTweetComposer(float seconds)
 	{
 		yield return new WaitForSeconds(seconds);
-		string pathToImage = Application.persistentDataPath + "/" + FacebookGUIManager.screenshotFilename;
+		string pathToImage = Application.persistentDataPath + "/" + FacebookBtnEvent.screenshotFilename;
 		TwitterBinding.showTweetComposer("I'm playing Survival Games - Mine Mini Game. Join me, guys!#SurvivalGames",pathToImage);	
 	}
 	

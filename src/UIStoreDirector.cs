@@ -332,7 +332,7 @@ public class UIStoreDirector : MonoBehaviour
         bool isDone = false;
         if (gSkinItemInfo[curSkinId].mIsEnabled == false)
         {
-            if (GrowthManagerKit.GetCoins() < gSkinItemInfo[curSkinId].mPrice)
+            if (UserDataKit.GetCoins() < gSkinItemInfo[curSkinId].mPrice)
             {
                 if (roleModel != null)
                 {

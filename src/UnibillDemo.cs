@@ -44,29 +44,29 @@ public class UnibillDemo : MonoBehaviour {
 		switch(item.Id)
 		{
 		case "com.survivalgames.coins1000":
-			GrowthManagerKit.AddCoins(1000);
+			UserDataKit.AddCoins(1000);
 			// coinClips needs at least three entries: index 0 is played for coin packs and index 2
 			// for potion packs.
 			audio.PlayOneShot(coinClips[0]);
 			break;
 		case "com.survivalgames.coins2100":
-			GrowthManagerKit.AddCoins(2100);
+			UserDataKit.AddCoins(2100);
 			audio.PlayOneShot(coinClips[0]);
 			break;
 		case "com.survivalgames.coins3150":
-			GrowthManagerKit.AddCoins(3150);
+			UserDataKit.AddCoins(3150);
 			audio.PlayOneShot(coinClips[0]);
 			break;
 		case "com.survivalgames.coins5300":
-			GrowthManagerKit.AddCoins(5300);
+			UserDataKit.AddCoins(5300);
 			audio.PlayOneShot(coinClips[0]);
 			break;
 		case "com.survivalgames.coins11000":
-			GrowthManagerKit.AddCoins(11000);
+			UserDataKit.AddCoins(11000);
 			audio.PlayOneShot(coinClips[0]);
 			break;
 		case "com.survivalgames.coins22400":
-			GrowthManagerKit.AddCoins(22400);
+			UserDataKit.AddCoins(22400);
 			audio.PlayOneShot(coinClips[0]);
 			break;
 		case "com.survivalgames.potionpackbig":
@@ -92,6 +92,8 @@ public class UnibillDemo : MonoBehaviour {
 
         void onFailed (PurchasableItem item) {
         Debug.Log("Purchase failed: " + item.Id);
+        UIStoreDirector.mInstance.purchaseError = item.name;
+        UIStoreDirector.mInstance.purchaseStaus = UIStoreDirector.PurchaseStaus.Failed;
     }
     // Update is called once per frame
      public void Update () {

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// Drops a prop where the local player died, for the others to pick up.
+/// </summary>
+public class CRSpwanProp : MonoBehaviour {
+
+	public static CRSpwanProp mInstance;
+
+	public GameObject[] mPropPrefabs;
+
+	// Dropped props are numbered after the scene's own, per player, so that CRSynEvent finds them.
+	private int mDroppedNum = 0;
+
+	void Awake()
+	{
+		mInstance = this;
+	}
+
+	void OnDestroy()
+	{
+		if(mInstance == this)
+			mInstance = null;
+	}
+
+	public void SpwanOneProp()
+	{
+		GameObject prefab = mPropPrefabs[Random.Range(0, mPropPrefabs.Length)];
+		GameObject prop = Instantiate(prefab, CRPlayer.mInstance.transform.position, prefab.transform.rotation) as GameObject;
+		CRProp crProp = prop.GetComponent<CRProp>();
+		crProp.m_Propstate = CRPropState.PropInGround;
+		crProp.m_DynamicIndex = 1000 + PhotonNetwork.player.ID * 100 + mDroppedNum;
+		mDroppedNum++;
+	}
+}
