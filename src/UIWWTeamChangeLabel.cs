@@ -12,9 +12,9 @@ public class UIWWTeamChangeLabel : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		frame ++;
-		// Clears the label once more than 256 frames have passed since Start or the last clear, so
-		// the delay depends on frame rate.
+		frame = (gameObject.GetComponent<UILabel>()).text == string.Empty ? 0 : frame + 1;
+		// Clears the label once it has shown for more than 256 frames, so the delay depends on
+		// frame rate.
 		if((gameObject.GetComponent<UILabel>()).text != string.Empty && frame > 256)
 		{
 			(gameObject.GetComponent<UILabel>()).text = string.Empty;
