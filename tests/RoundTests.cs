@@ -142,6 +142,7 @@ public abstract class RoundTest : EngineTest
 		At(player, "LookObject").tag = "LookObject";
 		At<Camera>(player, "LookObject/Main Camera/Weapon Camera");
 		At<Camera>(player, "LookObject/Main Camera");
+		// Made before CRPlayer, so its Update (which sets SelectedWeapon) runs before CRPlayer's reads it
 		GameObject wm = At(player, "LookObject/Main Camera/Weapon Camera/WeaponManager");
 		wm.SetActive(false);
 		wm.AddComponent<AudioSource>();
