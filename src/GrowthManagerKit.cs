@@ -9,15 +9,13 @@ public static class GrowthManagerKit {
 
 	private const int SKIN_PRICE_STEP = 500;
 
-	/// <summary>
-	/// The skins' names, in GItemIdTag_3_7_1's order; a skin's price rises by 500 a step from the
-	/// free first one.
-	/// </summary>
+	// The skins' names, in GItemIdTag_3_7_1's order.
 	public static string[] GetAllSkinNameList()
 	{
 		return System.Enum.GetNames(typeof(GItemIdTag_3_7_1));
 	}
 
+	// A skin's price rises by 500 a step from the free first one; null for a name that is no skin.
 	public static GSkinItemInfo GetSkinItemInfoByName(string skinName)
 	{
 		int index = System.Array.IndexOf(GetAllSkinNameList(), skinName);
