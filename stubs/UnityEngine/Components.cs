@@ -37,10 +37,9 @@ namespace UnityEngine
 		public WrapMode wrapMode;
 		/// <summary>Every animation played, by name, in order.</summary>
 		public readonly List<string> played = new List<string>();
-		public string stopped;
 
 		public bool Play(string animation) { played.Add(animation); return true; }
-		public void Stop(string name) { stopped = name; }
+		public void Stop(string name) { }
 	}
 
 	public class Texture : Object

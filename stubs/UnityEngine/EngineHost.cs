@@ -336,7 +336,6 @@ namespace UnityEngine
 			GameObject go = new GameObject(source.name);
 			go.m_ActiveSelf = source.m_ActiveSelf;
 			go.tag = source.tag;
-			go.layer = source.layer;
 			go.transform.localPosition = source.transform.localPosition;
 			go.transform.localRotation = source.transform.localRotation;
 			go.transform.localScale = source.transform.localScale;

@@ -123,7 +123,6 @@ namespace UnityEngine
 		internal bool m_ActiveSelf = true;
 		internal bool m_IsAsset;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object")
 		{
@@ -173,11 +172,6 @@ namespace UnityEngine
 			EngineHost.ActiveChanged(this, was);
 		}
 
-		public bool CompareTag(string t)
-		{
-			return tag == t;
-		}
-
 		public T AddComponent<T>() where T : Component
 		{
 			return (T)AddComponent(typeof(T));
@@ -204,15 +198,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component
 		{
 			return (T)GetComponent(typeof(T));
-		}
-
-		public T[] GetComponents<T>() where T : Component
-		{
-			List<T> found = new List<T>();
-			foreach (Component c in m_Components)
-				if (c is T)
-					found.Add((T)c);
-			return found.ToArray();
 		}
 
 		public T GetComponentInChildren<T>() where T : Component
@@ -310,7 +295,6 @@ namespace UnityEngine
 
 		public Component GetComponent(System.Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() where T : Component { return gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
@@ -360,11 +344,6 @@ namespace UnityEngine
 			foreach (Coroutine c in EngineHost.s_Coroutines)
 				if (c.m_Owner == this)
 					c.m_Done = true;
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 	}
 

@@ -64,7 +64,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { EngineHost.s_Prefs[key] = value; }
 		public static void SetFloat(string key, float value) { EngineHost.s_Prefs[key] = value; }
 		public static void SetString(string key, string value) { EngineHost.s_Prefs[key] = value; }
-		public static bool HasKey(string key) { return EngineHost.s_Prefs.ContainsKey(key); }
 	}
 
 	public static class Random
@@ -88,8 +87,6 @@ namespace UnityEngine
 		{
 			return min + (float)s_Random.NextDouble() * (max - min);
 		}
-
-		public static float value { get { return (float)s_Random.NextDouble(); } }
 	}
 
 	public static class Resources

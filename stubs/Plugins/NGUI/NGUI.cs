@@ -80,11 +80,8 @@ public class UITable : MonoBehaviour
 
 public class UIDraggableCamera : MonoBehaviour
 {
-	public bool pressed;
-
 	public void Press(bool isPressed)
 	{
-		pressed = isPressed;
 	}
 }
 
