@@ -25,11 +25,20 @@ public class CRSpwanProp : MonoBehaviour {
 
 	public void SpwanOneProp()
 	{
-		GameObject prefab = mPropPrefabs[Random.Range(0, mPropPrefabs.Length)];
-		GameObject prop = Instantiate(prefab, CRPlayer.mInstance.transform.position, prefab.transform.rotation) as GameObject;
+		int prefabIndex = Random.Range(0, mPropPrefabs.Length);
+		int dynamicIndex = 1000 + PhotonNetwork.player.ID * 100 + mDroppedNum;
+		mDroppedNum++;
+		SpwanProp(prefabIndex, CRPlayer.mInstance.transform.position, dynamicIndex);
+		CRSynEvent.mInstance.GenPropSpawnEvent(prefabIndex, CRPlayer.mInstance.transform.position, dynamicIndex);
+	}
+
+	// A prop dropped here, or by another player of the room through CRSynEvent.
+	public void SpwanProp(int prefabIndex, Vector3 position, int dynamicIndex)
+	{
+		GameObject prefab = mPropPrefabs[prefabIndex];
+		GameObject prop = Instantiate(prefab, position, prefab.transform.rotation) as GameObject;
 		CRProp crProp = prop.GetComponent<CRProp>();
 		crProp.m_Propstate = CRPropState.PropInGround;
-		crProp.m_DynamicIndex = 1000 + PhotonNetwork.player.ID * 100 + mDroppedNum;
-		mDroppedNum++;
+		crProp.m_DynamicIndex = dynamicIndex;
 	}
 }

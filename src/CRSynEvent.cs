@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Keeps the props of the room's players alike: a prop picked up goes for every player, found by
-/// its m_DynamicIndex, and the master credits a client's pickup back to that client.
+/// its m_DynamicIndex, and the master credits a client's pickup back to that client. A prop dropped
+/// at a death is dropped in every player's scene.
 /// </summary>
 public class CRSynEvent : MonoBehaviour {
 
@@ -10,6 +11,7 @@ public class CRSynEvent : MonoBehaviour {
 
 	private const byte EVENT_PROP_DESTROY = 2;
 	private const byte EVENT_PROP_PICKUP = 3;
+	private const byte EVENT_PROP_SPAWN = 6;
 
 	void Awake()
 	{
@@ -38,6 +40,11 @@ public class CRSynEvent : MonoBehaviour {
 		Destroy(prop.gameObject);
 	}
 
+	public void GenPropSpawnEvent(int prefabIndex, Vector3 position, int dynamicIndex)
+	{
+		PhotonNetwork.RaiseEvent(EVENT_PROP_SPAWN, new object[] { prefabIndex, position, dynamicIndex }, true, null);
+	}
+
 	private void OnEvent(byte eventCode, object content, int senderId)
 	{
 		if(eventCode == EVENT_PROP_DESTROY)
@@ -58,6 +65,11 @@ public class CRSynEvent : MonoBehaviour {
 		else if(eventCode == EVENT_PROP_PICKUP)
 		{
 			CRPlayer.mInstance.PickUpOneProp((string)content);
+		}
+		else if(eventCode == EVENT_PROP_SPAWN)
+		{
+			object[] spawn = (object[])content;
+			CRSpwanProp.mInstance.SpwanProp((int)spawn[0], (Vector3)spawn[1], (int)spawn[2]);
 		}
 	}
 }

@@ -52,6 +52,29 @@ public class RoundPlayerTests : RoundTest
 	}
 
 	[Fact]
+	public void PropDroppedAtADeathIsInEveryPlayersSceneAndGoesForAllWhenPickedUp()
+	{
+		PhotonPlayer bob = Online("Bob");
+		PhotonServer.RaiseEvent(bob, 6, new object[] { 0, new Vector3(1, 2, 3), 1205 });
+		Step();
+		CRProp bobs = GameObject.Find("Prop(Clone)").GetComponent<CRProp>();
+		Assert.True(bobs.transform.position == new Vector3(1, 2, 3) && bobs.m_DynamicIndex == 1205);
+		bobs.SendMessage("OnTriggerEnter", player.GetComponent<CharacterController>());
+		Assert.Equal(1, me.m_STProps[(int)CRPropType.PropBow].PropNum);
+		Assert.Equal(new[] { 1205, 3 }, (int[])PhotonServer.sentToOthers.Find(e => e.code == 2).content);
+		Enter();
+		Step();
+		me.DamageToPlayerStrOnline("2@100");
+		Step();
+		CRProp mine = GameObject.Find("Prop(Clone)").GetComponent<CRProp>();
+		Assert.Equal(new object[] { 0, mine.transform.position, mine.m_DynamicIndex }, (object[])PhotonServer.sentToOthers.Find(e => e.code == 6 && e.receiver == bob).content);
+		PhotonServer.RaiseEvent(bob, 2, new[] { mine.m_DynamicIndex, 3 });
+		Step();
+		Assert.True(mine == null);
+		Assert.Equal("3", PhotonServer.sentToOthers.Find(e => e.code == 3 && e.receiver == bob).content);
+	}
+
+	[Fact]
 	public void MalformedDamageStringsAreIgnored()
 	{
 		LoadRound();
