@@ -106,6 +106,8 @@ public class CRMultiplayerManager : Photon.MonoBehaviour {
 
 		if(PhotonNetwork.inRoom)
 		{
+			// The master may leave the room: the player who becomes master credits its own pickups.
+			myPlayerInfo.mServerOrClient = PhotonNetwork.isMasterClient ? 0 : 1;
 			if(!mSynStopped && Time.frameCount % 5 == 0)
 				PhotonNetwork.player.SetCustomProperties(WriteInfo(myPlayerInfo));
 			UpdateOtherPlayers();

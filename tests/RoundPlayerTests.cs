@@ -86,7 +86,7 @@ public class RoundPlayerTests : RoundTest
 	}
 
 	[Fact]
-	public void ClientPickupIsCreditedByTheMaster()
+	public void ClientPickupIsCreditedByTheMasterAndByItselfOnceItIsMaster()
 	{
 		PhotonPlayer bob = PhotonServer.Join(PhotonServer.AddRoom("room", 4, null), "Bob");
 		PhotonNetwork.ConnectUsingSettings("v2.4");
@@ -98,6 +98,10 @@ public class RoundPlayerTests : RoundTest
 		PhotonServer.RaiseEvent(bob, 3, "3");
 		EngineHost.Frame();
 		Assert.Equal(1, me.m_STProps[(int)CRPropType.PropBow].PropNum);
+		PhotonServer.Leave(bob);
+		EngineHost.Frame();
+		Prop(CRPropType.PropBow, 5).SendMessage("OnTriggerEnter", player.GetComponent<CharacterController>());
+		Assert.Equal(2, me.m_STProps[(int)CRPropType.PropBow].PropNum);
 	}
 
 	[Fact]
