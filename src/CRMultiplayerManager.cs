@@ -31,6 +31,8 @@ public class CRMultiplayerManager : Photon.MonoBehaviour {
 	private bool mSynStopped = false;
 	private float mMasterTime = -1f;
 	private Dictionary<int, CRPlayerInfo> mOtherPlayerInfos = new Dictionary<int, CRPlayerInfo>();
+	// The room's round that a restart left: its door, clock and result are not the new round's.
+	private static object sRestartedRound;
 
 	void Awake()
 	{
@@ -46,11 +48,12 @@ public class CRMultiplayerManager : Photon.MonoBehaviour {
 		myPlayerInfo.mConnnectStatus = CRConnectStatus.InGame;
 		myPlayerInfo.mServerOrClient = (!PhotonNetwork.inRoom || PhotonNetwork.isMasterClient) ? 0 : 1;
 
-		// A new round in the room: the master opens the door and sets the clock again.
+		// A new round in the room: the master opens the door, sets the clock again and numbers the round.
 		if(PhotonNetwork.inRoom && PhotonNetwork.isMasterClient)
 		{
 			PhotonNetwork.room.SetCustomProperties(new Hashtable() { {"edoor", (int)CREntranceDoorStatus.DoorOpen},
-				{"time", CR_MAX_GAME_ROUND_TIME}, {"result" + (int)CRTeamType.Cop, null}, {"result" + (int)CRTeamType.Robber, null} });
+				{"time", CR_MAX_GAME_ROUND_TIME}, {"result" + (int)CRTeamType.Cop, null}, {"result" + (int)CRTeamType.Robber, null},
+				{"round", System.Convert.ToInt32(PhotonNetwork.room.customProperties["round"]) + 1} });
 		}
 	}
 
@@ -70,13 +73,16 @@ public class CRMultiplayerManager : Photon.MonoBehaviour {
 			mInstance = null;
 
 		// A restart reloads the scene in the same room.
+		sRestartedRound = (isRestartNewRound && PhotonNetwork.inRoom) ? PhotonNetwork.room.customProperties["round"] : null;
 		if(!isRestartNewRound && PhotonNetwork.inRoom)
 			PhotonNetwork.LeaveRoom();
 	}
 
 	void Update()
 	{
-		if(PhotonNetwork.inRoom)
+		// After a restart, the room holds the last round's door, clock and result until the master's new round.
+		bool roomInRound = PhotonNetwork.inRoom && (sRestartedRound == null || !sRestartedRound.Equals(PhotonNetwork.room.customProperties["round"]));
+		if(roomInRound)
 		{
 			Hashtable roomProp = PhotonNetwork.room.customProperties;
 			if(roomProp["edoor"] != null)
@@ -88,7 +94,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour {
 		if(mEDoorOpenOrClose == (int)CREntranceDoorStatus.DoorClose)
 		{
 			mGameRoundTimeRest = Mathf.Max(0f, mGameRoundTimeRest - Time.deltaTime);
-			if(PhotonNetwork.inRoom)
+			if(roomInRound)
 			{
 				// The master's clock rules the room.
 				if(PhotonNetwork.isMasterClient)

@@ -296,9 +296,9 @@ public class RoundTests : RoundTest
 	}
 
 	[Fact]
-	public void ClientFollowsTheMastersDoorClockAndResult()
+	public void ClientFollowsTheMastersDoorClockAndResultAndAfterARestartWaitsForTheMastersNewRound()
 	{
-		Room room = PhotonServer.AddRoom("room", 4, null);
+		Room room = PhotonServer.AddRoom("room", 4, new Hashtable { {"round", 1} });
 		PhotonServer.Join(room, "Bob").SetCustomProperties(Props("Bob"));
 		PhotonNetwork.ConnectUsingSettings("v2.4");
 		PhotonNetwork.JoinRoom("room");
@@ -314,6 +314,16 @@ public class RoundTests : RoundTest
 		Step();
 		Assert.Equal(CRConnectStatus.EndGame, info.mConnnectStatus);
 		Assert.Equal(0, info.mWinOrLose);
+
+		menu.GenCRRestartEvent();
+		Run(6);
+		Assert.Equal(2, EngineHost.loadedLevels.Count);
+		Assert.True(info.mConnnectStatus == CRConnectStatus.InGame && mm.mEDoorOpenOrClose == 0 && mm.mGameRoundTimeRest == 600f);
+		room.SetCustomProperties(new Hashtable { {"edoor", 0}, {"time", 600f}, {"result1", null}, {"result2", null}, {"round", 2} });
+		Step();
+		room.SetCustomProperties(new Hashtable { {"edoor", 1}, {"time", 590f} });
+		Step();
+		Assert.True(info.mConnnectStatus == CRConnectStatus.InGame && mm.mGameRoundTimeRest == 590f);
 	}
 
 	[Fact]
