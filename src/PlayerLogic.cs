@@ -109,7 +109,7 @@ public class PlayerLogic : MonoBehaviour
 			//玩家死亡说明敌人数量和游戏人数减1,控制显示的时候便要有所改变了
 			goDied.renderer.enabled = bDied;
 			
-			gameObject.GetComponent<CharacterController>().enabled = true;
+			gameObject.GetComponent<CharacterController>().enabled = false;
 			
 			PeopleNum = PeopleNum - 1;
 			deadNum++;
@@ -222,7 +222,7 @@ public class PlayerLogic : MonoBehaviour
 		
 		yield return new WaitForSeconds(seconds);
 		
-		if(Game.mInstance != null && Game.mInstance.gameMode == Game.Mode.LocalOnline)
+		if(Game.mInstance != null && (Game.mInstance.gameMode == Game.Mode.LocalOnline || Game.mInstance.gameMode == Game.Mode.Team))
 		{
 			RandomPosition();
 		}else 

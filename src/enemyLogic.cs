@@ -440,7 +440,7 @@ public class enemyLogic : MonoBehaviour {
 					{
 						target = GameObject.Find ("ExampleCharacter/PlayerPosition").GetComponent<Transform> ();
 					}
-					else
+					else if(friendList.Length > 0)
 					{
 						target = friendList [intRandomNum].transform.Find ("TargetPosition");
 					}
@@ -459,7 +459,10 @@ public class enemyLogic : MonoBehaviour {
 			{
 				setEnemyRandomNum();
 			
-				target = enemyList [intRandomNum].transform.Find ("TargetPosition");
+				if(enemyList.Length > 0)
+				{
+					target = enemyList [intRandomNum].transform.Find ("TargetPosition");
+				}
 
 			} 
 

@@ -86,12 +86,13 @@ public class FreeRunTests : EngineTest
 		GUITexture flash = GameObject.Find("PlayerBlood").GetComponent<GUITexture>();
 		Assert.True(flash.enabled);
 		EngineHost.Frame();
-		Assert.True(p.bDied && GameObject.Find("IsDied").renderer.enabled);
+		CharacterController cc = p.GetComponent<CharacterController>();
+		Assert.True(p.bDied && GameObject.Find("IsDied").renderer.enabled && !cc.enabled);
 		Assert.Equal(9, p.PeopleNum);
 		Assert.Equal("5", Seconds);
 		EngineHost.Run(5.1f);
 		Assert.Equal(100, p.blood);
-		Assert.False(p.bDied || GameObject.Find("IsDied").renderer.enabled || flash.enabled);
+		Assert.False(p.bDied || GameObject.Find("IsDied").renderer.enabled || flash.enabled || !cc.enabled);
 		Assert.Equal("", Seconds);
 		Assert.InRange(p.transform.position.x, 1, 5);
 	}
@@ -139,6 +140,7 @@ public class FreeRunTests : EngineTest
 			Assert.Equal(k < 5 ? (5 - k).ToString() : "", Seconds);
 		}
 		EngineHost.Run(5f);
+		Assert.InRange(p.transform.position.x, 1, 2);
 		p.PeopleNum = 0;
 		p.PlayerDamage(100);
 		EngineHost.Run(6f);
@@ -172,6 +174,14 @@ public class FreeRunTests : EngineTest
 		e[0].ReceiveDamage(100);
 		e[1].decreaseBlood(100);
 		Assert.Equal(new[] { 1, 2, 1, 2, 1 }, new[] { Game.mInstance.EnemyKillWeNumInTeamMode, Game.mInstance.WeKillEnemyNumInTeamMode, Game.mInstance.IKillEnemyNum, PlayerLogic.mInstance.killedNum, UserDataKit.GetCoins() });
+
+		// Soldiers whose other side is gone, enemies with no friends and then a friend with no enemies, don't throw
+		EngineHost.Run(1f);
+		foreach (enemyLogic x in e)
+			x.ReceiveDamage(100);
+		EngineHost.Run(2.1f);
+		Soldier("Friend", "FriendTag", 5);
+		EngineHost.Run(1f);
 	}
 
 	[Fact]
