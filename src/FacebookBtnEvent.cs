@@ -21,7 +21,7 @@ public class FacebookBtnEvent : MonoBehaviour
 			Prime31.Utils.logObject( result );
 	}
 	
-	void Awake(){
+	void OnEnable(){
 		
 		UIMenuDirector.OnFacebook += new UIMenuDirector.FacebookEventHandler(OnFacebook);
 		//singIn succeeded

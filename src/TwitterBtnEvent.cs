@@ -15,7 +15,7 @@ public class TwitterBtnEvent : MonoBehaviour
 			Prime31.Utils.logObject( result );
 	}
 	
-	void Awake(){
+	void OnEnable(){
 		
 		UIMenuDirector.OnTwitter += new UIMenuDirector.TwitterEventHandler(OnTwitter);
 		

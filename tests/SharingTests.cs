@@ -22,10 +22,12 @@ public class SharingTests : EngineTest
 	}
 
 	[Fact]
-	public void FacebookShareSignsInThenShowsTheDialog()
+	public void FacebookShareSignsInThenShowsTheDialogAlsoAfterTheButtonIsHiddenAndShown()
 	{
-		Add<FacebookBtnEvent>("Facebook");
+		GameObject button = Add<FacebookBtnEvent>("Facebook").gameObject;
 		EngineHost.Frame();
+		button.SetActive(false);
+		button.SetActive(true);
 
 		menu.GenFacebookEvent();
 
@@ -53,10 +55,12 @@ public class SharingTests : EngineTest
 	}
 
 	[Fact]
-	public void TwitterShareSignsInThenShowsTheComposerHalfASecondLater()
+	public void TwitterShareSignsInThenShowsTheComposerHalfASecondLaterAlsoAfterTheButtonIsHiddenAndShown()
 	{
-		Add<TwitterBtnEvent>("Twitter");
+		GameObject button = Add<TwitterBtnEvent>("Twitter").gameObject;
 		EngineHost.Frame();
+		button.SetActive(false);
+		button.SetActive(true);
 		Assert.Equal(new[] { FacebookBtnEvent.screenshotFilename }, EngineHost.screenshots);
 
 		menu.GenTwitterEvent();
