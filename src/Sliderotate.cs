@@ -41,6 +41,7 @@ private float preY1 = 0F, curY1 = 0F;
     void Update () 
     {
     	//方案3,多手优化
+        touchCount = Input.touchCount;
         isRotating = false;
 isRotating1 = false;
 		for (int i = 0; i < Input.touchCount; ++i) 

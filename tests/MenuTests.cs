@@ -253,6 +253,15 @@ public class MenuTests : EngineTest
 		Assert.Equal(6.4f, player.localEulerAngles.y, 3);
 		Touches(new Vector2(900, 0));
 		Assert.Equal(357f, look.localEulerAngles.x, 3);
+
+		// The single-axis mode turns with three fingers and resets with fewer
+		player.GetComponent<Sliderotate>().axes = Sliderotate.RotationAxes.MouseX;
+		Touches();
+		Touches(new Vector2(900, 0), new Vector2(500, -1), new Vector2(600, -1));
+		Touches(new Vector2(910, 0), new Vector2(500, -1), new Vector2(600, -1));
+		Assert.Equal(9.6f, player.localEulerAngles.y, 3);
+		Touches(new Vector2(920, 0));
+		Assert.Equal(9.6f, player.localEulerAngles.y, 3);
 	}
 
 	[Fact]
