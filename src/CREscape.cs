@@ -14,7 +14,8 @@ public class CREscape : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other)
 	{
-		if( other.gameObject.GetComponent<CRPlayer>().m_Playertype == CRPlayerType.PlayerRobber &&
+		if( other.gameObject.GetComponent<CRPlayer>() != null &&
+			other.gameObject.GetComponent<CRPlayer>().m_Playertype == CRPlayerType.PlayerRobber &&
 			CRGame.mInstance.m_Gamestate == CRGameState.InGame )
 		{
 

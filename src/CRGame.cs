@@ -244,7 +244,7 @@ public class CRGame : MonoBehaviour {
 			if(CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerCop)
 			{
 				CRPlayer.mInstance.InitProp();
-				CRMultiplayerManager.mInstance.myPlayerObj.transform.position = CRSpwan.mInstance.GetSpawnRobberPosition();
+				CRMultiplayerManager.mInstance.myPlayerObj.transform.position = m_InitCopPosition;
 				bColliderDoor = true;
 			}
 			else if(CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)

@@ -501,6 +501,9 @@ public class CRPlayer : MonoBehaviour {
 	// Observer Camera
 	public void ChangeObserverCamera() {
 		m_LivePlayerGameObjectList = CRMultiplayerManager.mInstance.GetTmpPlayerInfoGameObjectList();
+		if(m_LivePlayerGameObjectList.Count == 0) {
+			return;
+		}
 		int finalIndex = m_CameraIndex % m_LivePlayerGameObjectList.Count;
 		m_mainCamera.GetComponent<Camera>().enabled = false;
 		m_mainCamera.transform.Find("Weapon Camera").GetComponent<Camera>().enabled = false;
@@ -660,27 +663,27 @@ public class CRPlayer : MonoBehaviour {
         m_STProps[(int)CRPropType.PropClub].proptype = CRPropType.PropClub;
         m_STProps[(int)CRPropType.PropClub].PropNum = 0;
         m_STProps[(int)CRPropType.PropClub].PropIconName = "club";
-        m_STProps[(int)CRPropType.PropHand].PropSelected = false;
+        m_STProps[(int)CRPropType.PropClub].PropSelected = false;
 
         m_STProps[(int)CRPropType.PropSword].proptype = CRPropType.PropSword;
         m_STProps[(int)CRPropType.PropSword].PropNum = 0;
         m_STProps[(int)CRPropType.PropSword].PropIconName = "sword";
-        m_STProps[(int)CRPropType.PropHand].PropSelected = false;
+        m_STProps[(int)CRPropType.PropSword].PropSelected = false;
 
         m_STProps[(int)CRPropType.PropBow].proptype = CRPropType.PropBow;
         m_STProps[(int)CRPropType.PropBow].PropNum = 0;
         m_STProps[(int)CRPropType.PropBow].PropIconName = "bow";
-        m_STProps[(int)CRPropType.PropHand].PropSelected = false;
+        m_STProps[(int)CRPropType.PropBow].PropSelected = false;
 
         m_STProps[(int)CRPropType.PropLadder].proptype = CRPropType.PropLadder;
         m_STProps[(int)CRPropType.PropLadder].PropNum = 0;
         m_STProps[(int)CRPropType.PropLadder].PropIconName = "ladder";
-        m_STProps[(int)CRPropType.PropHand].PropSelected = false;
+        m_STProps[(int)CRPropType.PropLadder].PropSelected = false;
 
         m_STProps[(int)CRPropType.PropValve].proptype = CRPropType.PropValve;
         m_STProps[(int)CRPropType.PropValve].PropNum = 0;
         m_STProps[(int)CRPropType.PropValve].PropIconName = "valve";
-        m_STProps[(int)CRPropType.PropHand].PropSelected = false;
+        m_STProps[(int)CRPropType.PropValve].PropSelected = false;
 
         m_Propslist.Clear();
         for (int i = 0; i < m_STProps.Length; i++)
@@ -712,27 +715,27 @@ public class CRPlayer : MonoBehaviour {
             m_STProps[(int)CRPropType.PropClub].proptype = CRPropType.PropClub;
             m_STProps[(int)CRPropType.PropClub].PropNum = 0;
             m_STProps[(int)CRPropType.PropClub].PropIconName = "club";
-            m_STProps[(int)CRPropType.PropHand].PropSelected = false;
+            m_STProps[(int)CRPropType.PropClub].PropSelected = false;
 
             m_STProps[(int)CRPropType.PropSword].proptype = CRPropType.PropSword;
             m_STProps[(int)CRPropType.PropSword].PropNum = 0;
             m_STProps[(int)CRPropType.PropSword].PropIconName = "sword";
-            m_STProps[(int)CRPropType.PropHand].PropSelected = false;
+            m_STProps[(int)CRPropType.PropSword].PropSelected = false;
 
             m_STProps[(int)CRPropType.PropBow].proptype = CRPropType.PropBow;
             m_STProps[(int)CRPropType.PropBow].PropNum = 0;
             m_STProps[(int)CRPropType.PropBow].PropIconName = "bow";
-            m_STProps[(int)CRPropType.PropHand].PropSelected = false;
+            m_STProps[(int)CRPropType.PropBow].PropSelected = false;
 
             m_STProps[(int)CRPropType.PropLadder].proptype = CRPropType.PropLadder;
             m_STProps[(int)CRPropType.PropLadder].PropNum = 0;
             m_STProps[(int)CRPropType.PropLadder].PropIconName = "ladder";
-            m_STProps[(int)CRPropType.PropHand].PropSelected = false;
+            m_STProps[(int)CRPropType.PropLadder].PropSelected = false;
 
             m_STProps[(int)CRPropType.PropValve].proptype = CRPropType.PropValve;
             m_STProps[(int)CRPropType.PropValve].PropNum = 0;
             m_STProps[(int)CRPropType.PropValve].PropIconName = "valve";
-            m_STProps[(int)CRPropType.PropHand].PropSelected = false;
+            m_STProps[(int)CRPropType.PropValve].PropSelected = false;
         }
         else if (m_Playertype == CRPlayerType.PlayerRobber)
         {
@@ -744,27 +747,27 @@ public class CRPlayer : MonoBehaviour {
             m_STProps[(int)CRPropType.PropClub].proptype = CRPropType.PropClub;
             m_STProps[(int)CRPropType.PropClub].PropNum = 0;
             m_STProps[(int)CRPropType.PropClub].PropIconName = "club";
-            m_STProps[(int)CRPropType.PropHand].PropSelected = false;
+            m_STProps[(int)CRPropType.PropClub].PropSelected = false;
 
             m_STProps[(int)CRPropType.PropSword].proptype = CRPropType.PropSword;
             m_STProps[(int)CRPropType.PropSword].PropNum = 0;
             m_STProps[(int)CRPropType.PropSword].PropIconName = "sword";
-            m_STProps[(int)CRPropType.PropHand].PropSelected = false;
+            m_STProps[(int)CRPropType.PropSword].PropSelected = false;
 
             m_STProps[(int)CRPropType.PropBow].proptype = CRPropType.PropBow;
             m_STProps[(int)CRPropType.PropBow].PropNum = 0;
             m_STProps[(int)CRPropType.PropBow].PropIconName = "bow";
-            m_STProps[(int)CRPropType.PropHand].PropSelected = false;
+            m_STProps[(int)CRPropType.PropBow].PropSelected = false;
 
             m_STProps[(int)CRPropType.PropLadder].proptype = CRPropType.PropLadder;
             m_STProps[(int)CRPropType.PropLadder].PropNum = 0;
             m_STProps[(int)CRPropType.PropLadder].PropIconName = "ladder";
-            m_STProps[(int)CRPropType.PropHand].PropSelected = false;
+            m_STProps[(int)CRPropType.PropLadder].PropSelected = false;
 
             m_STProps[(int)CRPropType.PropValve].proptype = CRPropType.PropValve;
             m_STProps[(int)CRPropType.PropValve].PropNum = 0;
             m_STProps[(int)CRPropType.PropValve].PropIconName = "valve";
-            m_STProps[(int)CRPropType.PropHand].PropSelected = false;
+            m_STProps[(int)CRPropType.PropValve].PropSelected = false;
         }
 
         m_Propslist.Clear();

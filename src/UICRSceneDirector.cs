@@ -195,7 +195,10 @@ public class UICRSceneDirector : MonoBehaviour {
 		if(changeViewBtn != null)
 		{
 			changeViewBtn.gameObject.SetActive(!bTemp);
-			CRMultiplayerManager.mInstance.mMessageList.Add("You are now in the Spectator Mode.");
+			if(!bTemp)
+			{
+				CRMultiplayerManager.mInstance.mMessageList.Add("You are now in the Spectator Mode.");
+			}
 		}
 		else
 		{

@@ -159,8 +159,7 @@ public class RoundPlayerTests : RoundTest
 	public void PotionRunsAndRefillsChangeViewFollowsLivePlayersAndCountdownPosts()
 	{
 		GrowthManagerKit.AddCurSprintPotionNum(2);
-		Online("Bob");
-		Join("Carl");
+		PhotonPlayer bob = Online("Bob"), carl = Join("Carl");
 		int runs = 0;
 		UICRSceneDirector.RunEventHandler run = () => runs++;
 		UICRSceneDirector.OnRun += run;
@@ -192,6 +191,11 @@ public class RoundPlayerTests : RoundTest
 		Assert.True(Cam("Carl"));
 		EngineHost.Run(1);
 		Assert.True(Cam("Carl") && !Cam("Bob"));
+		bob.SetCustomProperties(Props("Bob", CRSurvivalStatus.Dead));
+		carl.SetCustomProperties(Props("Carl", CRSurvivalStatus.Dead));
+		Step();
+		hud.GenChangeViewEvent();
+		Assert.True(Cam("Carl"));
 
 		hud.ArenaDeathMatchCounter(3);
 		EngineHost.Run(2.1f);
