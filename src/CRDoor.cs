@@ -21,7 +21,7 @@ public class CRDoor : MonoBehaviour {
 
 		gameObject.transform.rotation = m_CloseRotation;
 
-		m_RefreshFrameCount = ((int)(m_DoorID))/3;
+		m_RefreshFrameCount = (int)m_DoorID / 3;
 
 	}
 	private void Awake()

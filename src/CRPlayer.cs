@@ -259,7 +259,7 @@ public class CRPlayer : MonoBehaviour {
 	
 	void UpdateSprintNum() {
 		if(m_RestoreSprintNumTime >= 3f) {
-			if(m_SprintNum < (int) 100) {
+			if(m_SprintNum < 100) {
 				m_SprintNum++;
 			}
 			
@@ -274,7 +274,7 @@ public class CRPlayer : MonoBehaviour {
             {
                 if (m_WaterBloodTimeCount >= 1.0f)
                 {
-                    if (m_Blood >= (int)5)
+                    if (m_Blood >= 5)
                     {
                         m_Blood -= 5;
                     }
@@ -364,7 +364,7 @@ public class CRPlayer : MonoBehaviour {
                     }
                     if (m_TimeCount >= 10.0f)
                     {
-                        m_Blood += (int)(10.0f * ((float)m_Hunger) / 100.0f);
+                        m_Blood += (int)(10.0f * m_Hunger / 100.0f);
                         m_TimeCount = 0.0f;
                         if (m_Blood >= 100)
                         {
@@ -395,7 +395,7 @@ public class CRPlayer : MonoBehaviour {
                     }
                     if (m_TimeCount >= 10.0f)
                     {
-                        m_Blood += (int)(10.0f * ((float)m_Hunger) / 100.0f);
+                        m_Blood += (int)(10.0f * m_Hunger / 100.0f);
                         m_TimeCount = 0.0f;
                         if (m_Blood >= 100)
                         {
@@ -446,7 +446,7 @@ public class CRPlayer : MonoBehaviour {
 
                     CRMultiplayerManager.mInstance.myPlayerInfo.mStatus = CRSurvivalStatus.Dead;
                     CRMultiplayerManager.mInstance.myPlayerInfo.mWinOrLose = 1;
-                    UIMenuDirectorExt.mInstance.CRGameOverEvent((int)2);
+                    UIMenuDirectorExt.mInstance.CRGameOverEvent(2);
 
                     transform.position = GameObject.Find("SpawnPosition/PositionDead").transform.position;
                     m_Lifestate = CRLifeState.Null;
@@ -791,7 +791,7 @@ public class CRPlayer : MonoBehaviour {
     }
 
     public void EatFood(CRPropType proptype) {
-        int k = (int)(proptype - CRPropType.PropFood1);
+        int k = proptype - CRPropType.PropFood1;
         if (m_STPropFoods[k].PropNum > 0)
         {
             m_STPropFoods[k].PropNum--;

@@ -26,7 +26,7 @@ public class NGUI : MonoBehaviour
 	{
 		if(GameObject.Find("Bullets") != null)
 		{
-			go = GameObject.Find("Bullets") as GameObject;
+			go = GameObject.Find("Bullets");
 		}
 		
 		if(GameObject.Find("SwitchButtonBackground") != null)

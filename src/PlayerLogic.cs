@@ -24,7 +24,7 @@ public class PlayerLogic : MonoBehaviour
 		blood = 100;
 		killedNum = 0;
 		
-		go = GameObject.Find("Seconds") as GameObject;
+		go = GameObject.Find("Seconds");
 		bDied = false;
 		go.GetComponent<UILabel>().text = string.Empty;
 		
@@ -33,7 +33,7 @@ public class PlayerLogic : MonoBehaviour
 		audioEnemyDie = GameObject.Find("EnemyDieAudio").GetComponent<AudioSource>();
 		audioBulletHit = GameObject.Find("BulletHitAudio").GetComponent<AudioSource>();
 		
-		goDied = GameObject.Find("IsDied") as GameObject;
+		goDied = GameObject.Find("IsDied");
 		goDied.renderer.enabled = bDied;
 		
 		mStatus = PlayerStatus.idle;
@@ -67,15 +67,15 @@ public class PlayerLogic : MonoBehaviour
 		int randomIndex = Random.Range(1,5);
 		switch(randomIndex)
 		{
-			case 1: res = (GameObject.Find("SpawnList/Position1") as GameObject).transform.position;
+			case 1: res = GameObject.Find("SpawnList/Position1").transform.position;
 			break;
-			case 2: res = (GameObject.Find("SpawnList/Position2") as GameObject).transform.position;
+			case 2: res = GameObject.Find("SpawnList/Position2").transform.position;
 			break;
-			case 3: res = (GameObject.Find("SpawnList/Position3") as GameObject).transform.position;
+			case 3: res = GameObject.Find("SpawnList/Position3").transform.position;
 			break;
-			case 4: res = (GameObject.Find("SpawnList/Position4") as GameObject).transform.position;
+			case 4: res = GameObject.Find("SpawnList/Position4").transform.position;
 			break;
-			default: res = (GameObject.Find("SpawnList/Position1") as GameObject).transform.position;
+			default: res = GameObject.Find("SpawnList/Position1").transform.position;
 			break;
 		}
 		
@@ -230,7 +230,7 @@ public class PlayerLogic : MonoBehaviour
 			int spawnIndex = Random.Range(1,6);
 			if(GameObject.Find("Spawn_" + spawnIndex.ToString()) != null)
 			{
-				transform.position = (GameObject.Find("Spawn_" + spawnIndex.ToString()) as GameObject).transform.position;
+				transform.position = GameObject.Find("Spawn_" + spawnIndex.ToString()).transform.position;
 			}		
 		}
 		
@@ -263,7 +263,7 @@ public class PlayerLogic : MonoBehaviour
 			
 			if(GameObject.Find("Spawn_" + spawnIndex.ToString()) != null)
 			{
-				transform.position = (GameObject.Find("Spawn_" + spawnIndex.ToString()) as GameObject).transform.position;
+				transform.position = GameObject.Find("Spawn_" + spawnIndex.ToString()).transform.position;
 			}
 		}else if(Game.mInstance != null && Game.mInstance.gameMode == Game.Mode.Team)
 		{
@@ -271,7 +271,7 @@ public class PlayerLogic : MonoBehaviour
 		
 			if(GameObject.Find("Spawn_" + spawnIndex.ToString()) != null)
 			{
-				transform.position = (GameObject.Find("Spawn_" + spawnIndex.ToString()) as GameObject).transform.position;
+				transform.position = GameObject.Find("Spawn_" + spawnIndex.ToString()).transform.position;
 			}
 		}else
 		{
@@ -279,7 +279,7 @@ public class PlayerLogic : MonoBehaviour
 		
 			if(GameObject.Find("Spawn_" + spawnIndex.ToString()) != null)
 			{
-				transform.position = (GameObject.Find("Spawn_" + spawnIndex.ToString()) as GameObject).transform.position;
+				transform.position = GameObject.Find("Spawn_" + spawnIndex.ToString()).transform.position;
 			}
 		}
 		
@@ -372,7 +372,7 @@ public class PlayerLogic : MonoBehaviour
 	
 	private IEnumerator DisplayPlayerBlood()
 	{
-		GameObject go = GameObject.Find("PlayerBlood") as GameObject;
+		GameObject go = GameObject.Find("PlayerBlood");
 		go.GetComponent<GUITexture>().enabled = true;
 		yield return new WaitForSeconds(0.12f);
 		go.GetComponent<GUITexture>().enabled = false;

@@ -20,10 +20,10 @@ public class PropLogic : MonoBehaviour
 
 	void Start()
 	{
-		go1Position = GameObject.Find("PropBullet/1/PropBulletPosition") as GameObject;
-		go2Position = GameObject.Find("PropBullet/2/PropBulletPosition") as GameObject;
-		go3Position = GameObject.Find("PropBullet/3/PropBulletPosition") as GameObject;
-		go4Position = GameObject.Find("PropBullet/4/PropBulletPosition") as GameObject;
+		go1Position = GameObject.Find("PropBullet/1/PropBulletPosition");
+		go2Position = GameObject.Find("PropBullet/2/PropBulletPosition");
+		go3Position = GameObject.Find("PropBullet/3/PropBulletPosition");
+		go4Position = GameObject.Find("PropBullet/4/PropBulletPosition");
 	}
 	
 	private float mOldTime;

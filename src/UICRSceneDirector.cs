@@ -47,7 +47,7 @@ public class UICRSceneDirector : MonoBehaviour {
 			}
 			//opening potion btn is disabled.
 			usingPotionFrontSprite.alpha = 0;
-			openPotionBtn.GetComponent<UIImageButton>().isEnabled = false;
+			openPotionBtn.isEnabled = false;
 			//using potion btn is enabled.
 			canUsingSprintPotion = true;
 		}else{
@@ -65,8 +65,8 @@ public class UICRSceneDirector : MonoBehaviour {
 		if(canUsingSprintPotion){
 			audio.PlayOneShot(potionClips[2]);
 			originTime = 0.0f;
-			openPotionBtn.GetComponent<UIImageButton>().isEnabled = true;
-			usingPotionFrontSprite.GetComponent<UISprite>().fillAmount = 1;
+			openPotionBtn.isEnabled = true;
+			usingPotionFrontSprite.fillAmount = 1;
 			usingPotionFrontSprite.alpha = 1;
 			canUsingSprintPotion = false;
 			GenRunEvent();
@@ -81,10 +81,10 @@ public class UICRSceneDirector : MonoBehaviour {
 	{
 		if(originTime < 300){
 			originTime += Time.deltaTime;
-			usingPotionFrontSprite.GetComponent<UISprite>().fillAmount = (float)1 - originTime/300;
+			usingPotionFrontSprite.fillAmount = 1 - originTime/300;
 		}else{
 			originTime=0.0f;
-			openPotionBtn.GetComponent<UIImageButton>().isEnabled = false;
+			openPotionBtn.isEnabled = false;
 			usingPotionFrontSprite.alpha = 0;
 			canUsingSprintPotion = true;
 		}
@@ -118,7 +118,7 @@ public class UICRSceneDirector : MonoBehaviour {
 			SetUsingPotionFrontSpriteFillAmount();
 		}else{
 			originTime=0.0f;
-			openPotionBtn.GetComponent<UIImageButton>().isEnabled = false;
+			openPotionBtn.isEnabled = false;
 			usingPotionFrontSprite.alpha = 0;
 		}
 		
@@ -256,7 +256,7 @@ public class UICRSceneDirector : MonoBehaviour {
 				preFoodNum[i] = CRPlayer.mInstance.m_STPropFoods[i].PropNum;
 				if(CRPlayer.mInstance.m_STPropFoods[i].PropNum > 0)
 				{
-					foodBtn[i].GetComponent<UIImageButton>().normalSprite = CRPlayer.mInstance.m_STPropFoods[i].PropIconName;
+					foodBtn[i].normalSprite = CRPlayer.mInstance.m_STPropFoods[i].PropIconName;
 					foodBtn[i].GetComponentInChildren<UISprite>().spriteName = CRPlayer.mInstance.m_STPropFoods[i].PropIconName;
 					foodBtn[i].GetComponentInChildren<UILabel>().text = CRPlayer.mInstance.m_STPropFoods[i].PropNum.ToString();
 				}
@@ -283,7 +283,7 @@ public class UICRSceneDirector : MonoBehaviour {
 				{
 					preFoodNum[i] = CRPlayer.mInstance.m_STPropFoods[i].PropNum;
 					foodBtn[i].gameObject.SetActive(true);
-					foodBtn[i].GetComponent<UIImageButton>().normalSprite = CRPlayer.mInstance.m_STPropFoods[i].PropIconName;
+					foodBtn[i].normalSprite = CRPlayer.mInstance.m_STPropFoods[i].PropIconName;
 					foodBtn[i].GetComponentInChildren<UISprite>().spriteName = CRPlayer.mInstance.m_STPropFoods[i].PropIconName;
 					foodBtn[i].GetComponentInChildren<UILabel>().text = CRPlayer.mInstance.m_STPropFoods[i].PropNum.ToString();
 				}

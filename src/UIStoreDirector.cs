@@ -219,7 +219,7 @@ public class UIStoreDirector : MonoBehaviour
             skinSetUnlockLabel.text = "Unlock";
 
             //Disable export function
-            exportSkinBtn.GetComponent<UIImageButton>().isEnabled = false;
+            exportSkinBtn.isEnabled = false;
         }
         else
         {
@@ -227,16 +227,16 @@ public class UIStoreDirector : MonoBehaviour
             skinSetUnlockLabel.text = "Set";
 
             //Enable export function
-            exportSkinBtn.GetComponent<UIImageButton>().isEnabled = true;
+            exportSkinBtn.isEnabled = true;
         }
         if (curSkinId == skinUsingId)
         {
-            setUnlockBtn.transform.GetComponent<UIImageButton>().isEnabled = false;
+            setUnlockBtn.isEnabled = false;
             skinSetUnlockLabel.text = "Equipped";
         }
         else
         {
-            setUnlockBtn.transform.GetComponent<UIImageButton>().isEnabled = true;
+            setUnlockBtn.isEnabled = true;
         }
     }
 
@@ -368,7 +368,7 @@ public class UIStoreDirector : MonoBehaviour
                     curSkinId = oldCurSkinId;
 
                     //Enable export function
-                    exportSkinBtn.GetComponent<UIImageButton>().isEnabled = true;
+                    exportSkinBtn.isEnabled = true;
                 }
             }
         }
@@ -714,7 +714,7 @@ public class UIStoreDirector : MonoBehaviour
         // disable flame dress(Santa bag)
         if (GrowthManagerKit.IsThemeUnlocked(CRThemeType.ThemeChristmas))
         {
-            themeSantaBuyBtn.GetComponent<UIImageButton>().isEnabled = false;
+            themeSantaBuyBtn.isEnabled = false;
             mInstance.themeSantaBuyBtn.GetComponentInChildren<UISprite>().color = Color.white;
         }
     }

@@ -127,68 +127,68 @@ public class UIStoreFrontSprite : MonoBehaviour {
 		Debug.Log("UpdateShow");
 		
 		if(UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.AK) == 1) {
-			(Sprite_AK_1.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_AK_2.transform).GetComponent<UISprite>().spriteName = "PanelBack";
-			(Sprite_AK_3.transform).GetComponent<UISprite>().spriteName = "PanelBack";
+			Sprite_AK_1.spriteName = "Null";
+			Sprite_AK_2.spriteName = "PanelBack";
+			Sprite_AK_3.spriteName = "PanelBack";
 		}
 		else if(UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.AK) == 2) {
-			(Sprite_AK_1.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_AK_2.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_AK_3.transform).GetComponent<UISprite>().spriteName = "PanelBack";
+			Sprite_AK_1.spriteName = "Null";
+			Sprite_AK_2.spriteName = "Null";
+			Sprite_AK_3.spriteName = "PanelBack";
 		}
 		else if(UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.AK) == 3) {
-			(Sprite_AK_1.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_AK_2.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_AK_3.transform).GetComponent<UISprite>().spriteName = "Null";
+			Sprite_AK_1.spriteName = "Null";
+			Sprite_AK_2.spriteName = "Null";
+			Sprite_AK_3.spriteName = "Null";
 		}
 		
 		
 		if(UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.M4) == 1) {
-			(Sprite_M4_1.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_M4_2.transform).GetComponent<UISprite>().spriteName = "PanelBack";
-			(Sprite_M4_3.transform).GetComponent<UISprite>().spriteName = "PanelBack";
+			Sprite_M4_1.spriteName = "Null";
+			Sprite_M4_2.spriteName = "PanelBack";
+			Sprite_M4_3.spriteName = "PanelBack";
 		}
 		else if(UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.M4) == 2) {
-			(Sprite_M4_1.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_M4_2.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_M4_3.transform).GetComponent<UISprite>().spriteName = "PanelBack";
+			Sprite_M4_1.spriteName = "Null";
+			Sprite_M4_2.spriteName = "Null";
+			Sprite_M4_3.spriteName = "PanelBack";
 		}
 		else if(UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.M4) == 3) {
-			(Sprite_M4_1.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_M4_2.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_M4_3.transform).GetComponent<UISprite>().spriteName = "Null";
+			Sprite_M4_1.spriteName = "Null";
+			Sprite_M4_2.spriteName = "Null";
+			Sprite_M4_3.spriteName = "Null";
 		}
 		
 		if(UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.Deagle) == 1) {
-			(Sprite_Deagle_1.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_Deagle_2.transform).GetComponent<UISprite>().spriteName = "PanelBack";
-			(Sprite_Deagle_3.transform).GetComponent<UISprite>().spriteName = "PanelBack";
+			Sprite_Deagle_1.spriteName = "Null";
+			Sprite_Deagle_2.spriteName = "PanelBack";
+			Sprite_Deagle_3.spriteName = "PanelBack";
 		}
 		else if(UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.Deagle) == 2) {
-			(Sprite_Deagle_1.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_Deagle_2.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_Deagle_3.transform).GetComponent<UISprite>().spriteName = "PanelBack";
+			Sprite_Deagle_1.spriteName = "Null";
+			Sprite_Deagle_2.spriteName = "Null";
+			Sprite_Deagle_3.spriteName = "PanelBack";
 		}
 		else if(UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.Deagle) == 3) {
-			(Sprite_Deagle_1.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_Deagle_2.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_Deagle_3.transform).GetComponent<UISprite>().spriteName = "Null";
+			Sprite_Deagle_1.spriteName = "Null";
+			Sprite_Deagle_2.spriteName = "Null";
+			Sprite_Deagle_3.spriteName = "Null";
 		}
 		
 		if(UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.Rifle) == 1) {
-			(Sprite_Rifle_1.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_Rifle_2.transform).GetComponent<UISprite>().spriteName = "PanelBack";
-			(Sprite_Rifle_3.transform).GetComponent<UISprite>().spriteName = "PanelBack";
+			Sprite_Rifle_1.spriteName = "Null";
+			Sprite_Rifle_2.spriteName = "PanelBack";
+			Sprite_Rifle_3.spriteName = "PanelBack";
 		}
 		else if(UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.Rifle) == 2) {
-			(Sprite_Rifle_1.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_Rifle_2.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_Rifle_3.transform).GetComponent<UISprite>().spriteName = "PanelBack";
+			Sprite_Rifle_1.spriteName = "Null";
+			Sprite_Rifle_2.spriteName = "Null";
+			Sprite_Rifle_3.spriteName = "PanelBack";
 		}
 		else if(UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.Rifle) == 3) {
-			(Sprite_Rifle_1.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_Rifle_2.transform).GetComponent<UISprite>().spriteName = "Null";
-			(Sprite_Rifle_3.transform).GetComponent<UISprite>().spriteName = "Null";
+			Sprite_Rifle_1.spriteName = "Null";
+			Sprite_Rifle_2.spriteName = "Null";
+			Sprite_Rifle_3.spriteName = "Null";
 		}
 	}
 }

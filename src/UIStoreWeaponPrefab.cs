@@ -29,7 +29,7 @@ public class UIStoreWeaponPrefab : MonoBehaviour {
 		// Start. The upgrade variant is not filled here.
 		if(wpType == WPType.WPType_WeaponPrefab)
 		{
-			(gameObject.GetComponent<UIDragCamera>()).draggableCamera = (GameObject.Find("View Camera")).GetComponent<UIDraggableCamera>();
+			gameObject.GetComponent<UIDragCamera>().draggableCamera = GameObject.Find("View Camera").GetComponent<UIDraggableCamera>();
 			readData(gItemInfo);
 		}
 		else if(wpType == WPType.WPType_WeaponPrefabUpgrade) {
@@ -47,13 +47,13 @@ public class UIStoreWeaponPrefab : MonoBehaviour {
 		// still written into the hidden label below.
 		if(!info.mCanUpgrade) {
 			if(upgradeBtn != null){
-				(upgradeBtn).SetActive(false);
+				upgradeBtn.SetActive(false);
 			}
 			if(priceLabel != null) {
-				(priceLabel).SetActive(false);
+				priceLabel.SetActive(false);
 			}
 			if(coinSprite != null) {
-				(coinSprite).SetActive(false);
+				coinSprite.SetActive(false);
 			}
 		}
 		

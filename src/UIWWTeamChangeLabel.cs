@@ -7,17 +7,17 @@ public class UIWWTeamChangeLabel : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		frame = 0;
-		(gameObject.GetComponent<UILabel>()).text = string.Empty;
+		gameObject.GetComponent<UILabel>().text = string.Empty;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		frame = (gameObject.GetComponent<UILabel>()).text == string.Empty ? 0 : frame + 1;
+		frame = gameObject.GetComponent<UILabel>().text == string.Empty ? 0 : frame + 1;
 		// Clears the label once it has shown for more than 256 frames, so the delay depends on
 		// frame rate.
-		if((gameObject.GetComponent<UILabel>()).text != string.Empty && frame > 256)
+		if(gameObject.GetComponent<UILabel>().text != string.Empty && frame > 256)
 		{
-			(gameObject.GetComponent<UILabel>()).text = string.Empty;
+			gameObject.GetComponent<UILabel>().text = string.Empty;
 			frame = 0;
 		}
 	}
