@@ -39,10 +39,10 @@ public class CRExampleSkin : MonoBehaviour {
 	}
 	
 	void Update () {
-		// Switches to the cop hand texture once, when the door state reads 1 and the local player
-		// is a cop. After that, characterChoose stops further checks.
+		// Switches to the cop hand texture once, when the entrance door has closed and the local
+		// player is a cop. After that, characterChoose stops further checks.
 		if(!characterChoose){
-			if(CRMultiplayerManager.mInstance.mEDoorOpenOrClose == 1)
+			if(CRMultiplayerManager.mInstance.mEDoorOpenOrClose == (int)CREntranceDoorStatus.DoorClose)
 			{
 				if(CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerCop)
 				{

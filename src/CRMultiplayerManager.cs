@@ -46,7 +46,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour {
 		myPlayerInfo.mTeam = CRTeamType.Robber;
 		myPlayerInfo.mStatus = CRSurvivalStatus.Alive;
 		myPlayerInfo.mConnnectStatus = CRConnectStatus.InGame;
-		myPlayerInfo.mServerOrClient = (!PhotonNetwork.inRoom || PhotonNetwork.isMasterClient) ? 0 : 1;
+		myPlayerInfo.mServerOrClient = (!PhotonNetwork.inRoom || PhotonNetwork.isMasterClient) ? (int)CRServerOrClient.Server : (int)CRServerOrClient.Client;
 
 		// A new round in the room: the master opens the door, sets the clock again and numbers the round.
 		if(PhotonNetwork.inRoom && PhotonNetwork.isMasterClient)
@@ -113,7 +113,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour {
 		if(PhotonNetwork.inRoom)
 		{
 			// The master may leave the room: the player who becomes master credits its own pickups.
-			myPlayerInfo.mServerOrClient = PhotonNetwork.isMasterClient ? 0 : 1;
+			myPlayerInfo.mServerOrClient = PhotonNetwork.isMasterClient ? (int)CRServerOrClient.Server : (int)CRServerOrClient.Client;
 			if(!mSynStopped && Time.frameCount % 5 == 0)
 				PhotonNetwork.player.SetCustomProperties(WriteInfo(myPlayerInfo));
 			UpdateOtherPlayers();

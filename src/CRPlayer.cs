@@ -429,9 +429,9 @@ public class CRPlayer : MonoBehaviour {
                     CRSpwanProp.mInstance.SpwanOneProp();
                     CRMultiplayerManager.mInstance.SetRobberWinOrLoseState(true);
                     CRMultiplayerManager.mInstance.SetCopWinOrLoseState(false);
-                    CRMultiplayerManager.mInstance.mWinOrLose = 1;
+                    CRMultiplayerManager.mInstance.mWinOrLose = (int)CRWinOrLoseStatus.CRLose;
                     CRMultiplayerManager.mInstance.myPlayerInfo.mConnnectStatus = CRConnectStatus.EndGame;
-                    CRMultiplayerManager.mInstance.myPlayerInfo.mWinOrLose = 1;
+                    CRMultiplayerManager.mInstance.myPlayerInfo.mWinOrLose = (int)CRWinOrLoseStatus.CRLose;
                     m_Lifestate = CRLifeState.Null;
                     transform.position = GameObject.Find("SpawnPosition/PositionDeadCop").transform.position;
 
@@ -445,7 +445,7 @@ public class CRPlayer : MonoBehaviour {
                     CRSpwanProp.mInstance.SpwanOneProp();
 
                     CRMultiplayerManager.mInstance.myPlayerInfo.mStatus = CRSurvivalStatus.Dead;
-                    CRMultiplayerManager.mInstance.myPlayerInfo.mWinOrLose = 1;
+                    CRMultiplayerManager.mInstance.myPlayerInfo.mWinOrLose = (int)CRWinOrLoseStatus.CRLose;
                     UIMenuDirectorExt.mInstance.CRGameOverEvent(2);
 
                     transform.position = GameObject.Find("SpawnPosition/PositionDead").transform.position;
@@ -488,10 +488,10 @@ public class CRPlayer : MonoBehaviour {
 					CRMultiplayerManager.mInstance.SetRobberWinOrLoseState(false);
 					CRMultiplayerManager.mInstance.SetCopWinOrLoseState(true);
 					CRMultiplayerManager.mInstance.myPlayerInfo.mConnnectStatus = CRConnectStatus.EndGame;
-					CRMultiplayerManager.mInstance.myPlayerInfo.mWinOrLose = 0;
+					CRMultiplayerManager.mInstance.myPlayerInfo.mWinOrLose = (int)CRWinOrLoseStatus.CRWin;
 				} else if(m_Playertype == CRPlayerType.PlayerRobber) {
 					CRMultiplayerManager.mInstance.myPlayerInfo.mConnnectStatus = CRConnectStatus.EndGame;
-					CRMultiplayerManager.mInstance.myPlayerInfo.mWinOrLose = 1;
+					CRMultiplayerManager.mInstance.myPlayerInfo.mWinOrLose = (int)CRWinOrLoseStatus.CRLose;
 				}
 			}
 			
@@ -568,7 +568,7 @@ public class CRPlayer : MonoBehaviour {
 
             if (m_bDeathMatchTimeCountStart == true)
             {
-                if (CRMultiplayerManager.mInstance.myPlayerInfo.mServerOrClient == 0)
+                if (CRMultiplayerManager.mInstance.myPlayerInfo.mServerOrClient == (int)CRServerOrClient.Server)
                 {
 					UICRSceneDirector.mInstance.ArenaDeathMatchCounter(20);
                 }
@@ -622,7 +622,7 @@ public class CRPlayer : MonoBehaviour {
 			}
 			string sourcePhotonPlayerId = myArr[0];
 
-            if (CRMultiplayerManager.mInstance.mEDoorOpenOrClose == 1)
+            if (CRMultiplayerManager.mInstance.mEDoorOpenOrClose == (int)CREntranceDoorStatus.DoorClose)
             {
                 m_Blood -= blood;
                 GetComponent<AudioSource>().PlayOneShot(BeAttackedAudio);

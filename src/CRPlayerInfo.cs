@@ -19,6 +19,6 @@ public class CRPlayerInfo : MonoBehaviour {
 	public CRConnectStatus mConnnectStatus = CRConnectStatus.Nil;
 	// 0 win, 1 lose (CRWinOrLoseStatus)
 	public int mWinOrLose;
-	// 0 master, 1 client
+	// 0 master, 1 client (CRServerOrClient)
 	public int mServerOrClient;
 }

@@ -35,7 +35,7 @@ public class CRProp : MonoBehaviour {
 
 				// 0--Master 1--Client
 				switch(CRMultiplayerManager.mInstance.myPlayerInfo.mServerOrClient) {
-        			case 0:
+        			case (int)CRServerOrClient.Server:
 						if(proptype < 6) {
 							other.gameObject.GetComponent<CRPlayer>().m_STProps[proptype].PropNum++;
 						} else if(proptype >= (int) CRPropType.PropFood1) {

@@ -29,7 +29,7 @@ public class MultiplayerSelectDirector : Photon.MonoBehaviour {
 	public const int MAX_ROUND_TIME = 60;
 	
 	private int mWWMaxPlayersNum = MAX_PLAYER_NUM-4;
-	private int mWWMaxRoundTime = MAX_ROUND_TIME*0+15;
+	private int mWWMaxRoundTime = 15;
 	public  MSD_SubSceneInWorldWide mCurWWSubScene;
 
 	//Local 
@@ -247,7 +247,7 @@ public class MultiplayerSelectDirector : Photon.MonoBehaviour {
 	
 	public void WWMaxTimeSub()
 	{
-		if(mWWMaxRoundTime > (15+0*MAX_ROUND_TIME))
+		if(mWWMaxRoundTime > 15)
 			mWWMaxRoundTime --;
 
 		UserDataController.SetRoundTimeSetting(mWWMaxRoundTime);

@@ -318,7 +318,7 @@ public class UIStoreDirector : MonoBehaviour
     public void RightSkinBtnPressed()
     {
         curSkinId++;
-        if (curSkinId > 19)
+        if (curSkinId > skinNum - 1)
         {
             curSkinId = 0;
         }
