@@ -44,11 +44,11 @@ public class CRBloodBar : MonoBehaviour {
 
 		// For example, hp 60 of 100 gives scale 0.6 and x offset -0.2. The left edge stays at -0.5
 		// as long as the bar mesh is 1 unit wide.
-		float cirTemp = (float)m_blood / m_totalNum;
-		float offset = -(1 - cirTemp) / 2;
+		float bloodRatio = (float)m_blood / m_totalNum;
+		float offset = -(1 - bloodRatio) / 2;
 
 		mBloodTransform.localPosition = new Vector3(offset,mBloodTransform.localPosition.y,mBloodTransform.localPosition.z);
-		mBloodTransform.localScale = new Vector3(cirTemp,mBloodTransform.localScale.y,mBloodTransform.localScale.z);
+		mBloodTransform.localScale = new Vector3(bloodRatio,mBloodTransform.localScale.y,mBloodTransform.localScale.z);
 		
 		if(looktTarget == null)
 		{

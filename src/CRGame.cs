@@ -195,7 +195,7 @@ public class CRGame : MonoBehaviour {
 	}
 	
 	//延迟显示胜负界面
-	IEnumerator WaiftForDisplayWinOrLose()
+	IEnumerator WaitForDisplayWinOrLose()
 	{
 		yield return new WaitForSeconds(4.5f);
 		
@@ -259,7 +259,7 @@ public class CRGame : MonoBehaviour {
 		{
 			if(CRMultiplayerManager.mInstance.mAllIsGameEnd)
 			{
-				StartCoroutine(WaiftForDisplayWinOrLose());
+				StartCoroutine(WaitForDisplayWinOrLose());
 				m_Gamestate = CRGameState.GameOver;
 			}
 			else

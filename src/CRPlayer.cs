@@ -237,7 +237,7 @@ public class CRPlayer : MonoBehaviour {
         return weaponResult;
 	}
 
-    void WirteToPlayerInfo() {
+    void WriteToPlayerInfo() {
         mPlayerInfo.mHp = m_Blood;
         // write weapon info.
         mPlayerInfo.mWeaponType = getWeaponType();
@@ -322,17 +322,17 @@ public class CRPlayer : MonoBehaviour {
                 {
                     if (m_STProps[i].PropNum > 0)
                     {
-                        bool tBool = false;
+                        bool inList = false;
                         for (int j = 0; j < m_Propslist.Count; j++)
                         {
                             if (m_Propslist[j].PropIconName == m_STProps[i].PropIconName)
                             {
                                 m_Propslist[j] = m_STProps[i];
-                                tBool = true;
+                                inList = true;
                                 break;
                             }
                         }
-                        if (!tBool)
+                        if (!inList)
                         {
                             if (m_STProps[i].PropIconName != "hand")
                             {
@@ -460,7 +460,7 @@ public class CRPlayer : MonoBehaviour {
             }
             else
             {
-                WirteToPlayerInfo();
+                WriteToPlayerInfo();
             }
 			
 			// 1. Respawn player in safe house.
@@ -551,7 +551,7 @@ public class CRPlayer : MonoBehaviour {
 		}
 	}
 		
-    IEnumerator WaiftForStartBattle()
+    IEnumerator WaitForStartBattle()
     {
         yield return new WaitForSeconds(20.0f);
         m_bPositionBattle = false;
@@ -572,7 +572,7 @@ public class CRPlayer : MonoBehaviour {
                 {
 					UICRSceneDirector.mInstance.ArenaDeathMatchCounter(20);
                 }
-                StartCoroutine(WaiftForStartBattle());
+                StartCoroutine(WaitForStartBattle());
             }
         }
 
@@ -646,7 +646,7 @@ public class CRPlayer : MonoBehaviour {
 		return m_Lifestate;
 	}
 	
-	public void setLiftState(CRLifeState lifestate) {
+	public void setLifeState(CRLifeState lifestate) {
 		m_Lifestate = lifestate;
 	}
 

@@ -20,13 +20,13 @@ public class NGUI : MonoBehaviour
 	}
 	
 	// Use this for initialization
-	private GameObject go = null;
+	private GameObject goBullets = null;
 	private UISprite goGunName = null;
 	void Start () 
 	{
 		if(GameObject.Find("Bullets") != null)
 		{
-			go = GameObject.Find("Bullets");
+			goBullets = GameObject.Find("Bullets");
 		}
 		
 		if(GameObject.Find("SwitchButtonBackground") != null)
@@ -45,9 +45,9 @@ public class NGUI : MonoBehaviour
 	public bool noClips = false;
 	private void receiveBullets(string strbullets)
 	{
-		if(go != null)
+		if(goBullets != null)
 		{
-			go.GetComponent<UILabel>().text = strbullets;
+			goBullets.GetComponent<UILabel>().text = strbullets;
 		}
 		
 		if(strbullets.Contains("|"))

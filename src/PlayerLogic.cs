@@ -24,9 +24,9 @@ public class PlayerLogic : MonoBehaviour
 		blood = 100;
 		killedNum = 0;
 		
-		go = GameObject.Find("Seconds");
+		goSeconds = GameObject.Find("Seconds");
 		bDied = false;
-		go.GetComponent<UILabel>().text = string.Empty;
+		goSeconds.GetComponent<UILabel>().text = string.Empty;
 		
 		lastDateTime = System.DateTime.Now;
 		
@@ -51,7 +51,7 @@ public class PlayerLogic : MonoBehaviour
 	
 	public Transform playerBot;
 	private Vector3 playerPositon;
-	private GameObject go;
+	private GameObject goSeconds;
 	public bool bDied;
 	
 	public WeaponType mWeaponType = WeaponType.Deagle;
@@ -176,24 +176,24 @@ public class PlayerLogic : MonoBehaviour
 		
 		if(between.Seconds >= 5)
 		{
-			go.GetComponent<UILabel>().text = string.Empty;
+			goSeconds.GetComponent<UILabel>().text = string.Empty;
 		}else
 		{
 			if(between.Seconds == 0)
 			{
-				go.GetComponent<UILabel>().text = "5";
+				goSeconds.GetComponent<UILabel>().text = "5";
 			}else if(between.Seconds == 1)
 			{
-				go.GetComponent<UILabel>().text = "4";
+				goSeconds.GetComponent<UILabel>().text = "4";
 			}else if(between.Seconds == 2)
 			{
-				go.GetComponent<UILabel>().text = "3";
+				goSeconds.GetComponent<UILabel>().text = "3";
 			}else if(between.Seconds == 3)
 			{
-				go.GetComponent<UILabel>().text = "2";
+				goSeconds.GetComponent<UILabel>().text = "2";
 			}else if(between.Seconds == 4)
 			{
-				go.GetComponent<UILabel>().text = "1";
+				goSeconds.GetComponent<UILabel>().text = "1";
 			}
 		}
 	}
@@ -245,7 +245,7 @@ public class PlayerLogic : MonoBehaviour
 		
 		goDied.renderer.enabled = bDied;
 		
-		go.GetComponent<UILabel>().text = string.Empty;
+		goSeconds.GetComponent<UILabel>().text = string.Empty;
 	}
 	
 	public void RandomPosition()

@@ -174,11 +174,11 @@ public class UICRSceneDirector : MonoBehaviour {
 	public GameObject commandPanel = null;
 	public UIImageButton changeViewBtn = null;
 	
-	public void SetControlPanelActive(bool bTemp)
+	public void SetControlPanelActive(bool active)
 	{
 		if(controlPanel != null)
 		{
-			controlPanel.SetActive(bTemp);
+			controlPanel.SetActive(active);
 		}
 		else
 		{
@@ -186,7 +186,7 @@ public class UICRSceneDirector : MonoBehaviour {
 		}
 		if(commandPanel != null)
 		{
-			commandPanel.SetActive(bTemp);
+			commandPanel.SetActive(active);
 		}
 		else
 		{
@@ -194,8 +194,8 @@ public class UICRSceneDirector : MonoBehaviour {
 		}
 		if(changeViewBtn != null)
 		{
-			changeViewBtn.gameObject.SetActive(!bTemp);
-			if(!bTemp)
+			changeViewBtn.gameObject.SetActive(!active);
+			if(!active)
 			{
 				CRMultiplayerManager.mInstance.mMessageList.Add("You are now in the Spectator Mode.");
 			}
@@ -211,10 +211,10 @@ public class UICRSceneDirector : MonoBehaviour {
 	private float fTime = 0.0f;
 	public GameObject isShowMsgTextBtn;
 	
-	public void ArenaDeathMatchCounter(int iTemp)
+	public void ArenaDeathMatchCounter(int seconds)
 	{
 		Debug.Log("ArenaDeathMatchCounter");
-		iCounterCount = iTemp;
+		iCounterCount = seconds;
 		fTime = 1f;
 		UIMenuDirector.mInstance.PushChatTextEvent(false);
 		UIMenuDirector.mInstance.isShowChatText = true;

@@ -19,12 +19,12 @@ public class UIStoreDirector : MonoBehaviour
     public GameObject coinScrollViewCamera;  //cOin scroll view
 
     //Root
-    private GameObject cionPanel;	    //Cion Panel
+    private GameObject coinPanel;	    //Coin Panel
     private GameObject scrollView;      //ScrollView
     private GameObject upgradeTipsPanel;
 
     //Coin page
-    private GameObject cionScrollView;	//coin page scroll view
+    private GameObject coinScrollView;	//coin page scroll view
     private GameObject coinPageBtn;
 
     //Upgrade Tips
@@ -111,8 +111,8 @@ public class UIStoreDirector : MonoBehaviour
         equipPageBtn.GetComponent<UIImageButton>().isEnabled = false;
 
         //get object by path
-        cionScrollView = GameObject.Find("View UI(Coins)");
-        cionPanel = GameObject.Find("Panel(Coins)");
+        coinScrollView = GameObject.Find("View UI(Coins)");
+        coinPanel = GameObject.Find("Panel(Coins)");
         scrollView = GameObject.Find("View UI");
         upgradeTipsPanel = GameObject.Find("Panel(UpgradeTips)");
         coinPageBtn = GameObject.Find("Image Button(CoinPage)");
@@ -145,13 +145,13 @@ public class UIStoreDirector : MonoBehaviour
         }
 
         //cover first coin page
-        if (cionScrollView != null)
+        if (coinScrollView != null)
         {
-            cionScrollView.SetActive(false);
+            coinScrollView.SetActive(false);
         }
-        if (cionPanel != null)
+        if (coinPanel != null)
         {
-            cionPanel.SetActive(false);
+            coinPanel.SetActive(false);
         }
         if (upgradeTipsPanel != null)
         {
@@ -252,9 +252,9 @@ public class UIStoreDirector : MonoBehaviour
         body6.transform.renderer.material = bodyMat;
     }
 
-    private void setMaterial(int iTemp)
+    private void setMaterial(int index)
     {
-        ChangeMaterial(hatSkin[iTemp], bodySkin[iTemp]);
+        ChangeMaterial(hatSkin[index], bodySkin[index]);
     }
 
     //ExportSkinBtnPressed
@@ -401,13 +401,13 @@ public class UIStoreDirector : MonoBehaviour
         }
 
         //close other page
-        if (cionScrollView != null)
+        if (coinScrollView != null)
         {
-            cionScrollView.SetActive(false);
+            coinScrollView.SetActive(false);
         }
-        if (cionPanel != null)
+        if (coinPanel != null)
         {
-            cionPanel.SetActive(false);
+            coinPanel.SetActive(false);
         }
 
         //close equipPanel
@@ -426,13 +426,13 @@ public class UIStoreDirector : MonoBehaviour
     public void CoinPageBtnPressed()
     {
         //open coin page
-        if (cionScrollView != null)
+        if (coinScrollView != null)
         {
-            cionScrollView.SetActive(true);
+            coinScrollView.SetActive(true);
         }
-        if (cionPanel != null)
+        if (coinPanel != null)
         {
-            cionPanel.SetActive(true);
+            coinPanel.SetActive(true);
         }
 
         //close skin tip panel
@@ -473,13 +473,13 @@ public class UIStoreDirector : MonoBehaviour
     public void EquipPageBtnPressed()
     {
         //close other page
-        if (cionScrollView != null)
+        if (coinScrollView != null)
         {
-            cionScrollView.SetActive(false);
+            coinScrollView.SetActive(false);
         }
-        if (cionPanel != null)
+        if (coinPanel != null)
         {
-            cionPanel.SetActive(false);
+            coinPanel.SetActive(false);
         }
 
         //close skin tip panel

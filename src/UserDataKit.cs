@@ -103,22 +103,22 @@ public class UserDataKit : MonoBehaviour {
 	/// Sets the weapon level.
 	/// </summary>
 	/// <param name="type">Type.</param>
-	/// <param name="iTemp">Level.</param>
-	public static void SetWeaponLevel(Weapon_Type type, int iTemp)
+	/// <param name="level">Level.</param>
+	public static void SetWeaponLevel(Weapon_Type type, int level)
 	{
 		// Nil is never stored.
 		switch(type) {
 			case Weapon_Type.AK:
-				PlayerPrefs.SetInt("AK", iTemp);
+				PlayerPrefs.SetInt("AK", level);
 				break;
 			case Weapon_Type.Deagle:
-				PlayerPrefs.SetInt("Deagle", iTemp);
+				PlayerPrefs.SetInt("Deagle", level);
 				break;
 			case Weapon_Type.M4:
-				PlayerPrefs.SetInt("M4", iTemp);
+				PlayerPrefs.SetInt("M4", level);
 				break;
 			case Weapon_Type.Rifle:
-				PlayerPrefs.SetInt("Rifle", iTemp);
+				PlayerPrefs.SetInt("Rifle", level);
 				break;
 			default:break;
 		}

@@ -485,7 +485,7 @@ public class enemyLogic : MonoBehaviour {
 				break;
 			}
 
-			Transform transform3 = GameObject.Find("ExampleCharacter/PlayerPosition").GetComponent<Transform>();  
+			Transform playerPosition = GameObject.Find("ExampleCharacter/PlayerPosition").GetComponent<Transform>();  
 						foreach (GameObject friend in friendList) {
 
 							if(friend.transform.position == gameObject.transform.position)
@@ -503,11 +503,11 @@ public class enemyLogic : MonoBehaviour {
 						}
 
 						float distance3=Vector3.Distance(gameObject.transform.position ,target.transform.position);  
-						float  distance4=Vector3.Distance(gameObject.transform.position ,transform3.position);
+						float  distance4=Vector3.Distance(gameObject.transform.position ,playerPosition.position);
 							
 						if(distance4<distance3)
 						{
-							target = transform3;
+							target = playerPosition;
 						}
 
 		} else if ("FriendTag" == transform.tag) {
@@ -542,7 +542,7 @@ public class enemyLogic : MonoBehaviour {
 
 		target = GameObject.Find("ExampleCharacter/PlayerPosition").GetComponent<Transform>();
 		
-		Transform transform3 = GameObject.Find("ExampleCharacter/PlayerPosition").GetComponent<Transform>();  
+		Transform playerPosition = GameObject.Find("ExampleCharacter/PlayerPosition").GetComponent<Transform>();  
 		
 		
 		GameObject[]  enemyList = GameObject.FindGameObjectsWithTag ("EnemyTag");
@@ -565,25 +565,25 @@ public class enemyLogic : MonoBehaviour {
 		} 
 		
 		float distance3=Vector3.Distance(gameObject.transform.position ,target.transform.position);  
-		float  distance4=Vector3.Distance(gameObject.transform.position ,transform3.position);
+		float  distance4=Vector3.Distance(gameObject.transform.position ,playerPosition.position);
 		
 		// The player wins over the nearest enemy only when strictly closer.
 		if(distance4<distance3)
 		{
-			target = transform3;
+			target = playerPosition;
 		}
 
 	}
-	//setup the laucher bullet display 
-	private void hideLauncherBulletForEnmey()
+	//setup the launcher bullet display 
+	private void hideLauncherBulletForEnemy()
 	{
 		
 		LauncherBullet.renderer.enabled = false;
 		// The launcher round stays hidden for one second after each shot.
-		StartCoroutine(waitForDisplayGunLanucher(1));
+		StartCoroutine(waitForDisplayGunLauncher(1));
 	} 
 	
-	IEnumerator waitForDisplayGunLanucher(int seconds) {
+	IEnumerator waitForDisplayGunLauncher(int seconds) {
 		
 		yield return new WaitForSeconds(seconds);
 		
@@ -638,7 +638,7 @@ public class enemyLogic : MonoBehaviour {
 		
 		if(gameObject.name =="Enemy4(Clone)")
 		{
-			hideLauncherBulletForEnmey();
+			hideLauncherBulletForEnemy();
 		}
 		
 	}
@@ -691,7 +691,7 @@ public class enemyLogic : MonoBehaviour {
 				PlayerLogic.mInstance.addKilledNum();
 				enemyAnimation.animation.wrapMode=WrapMode.Once;
 				enemyAnimation.animation.Play("dead"); 
-				StartCoroutine(waitForSecondsToDestory(2));
+				StartCoroutine(waitForSecondsToDestroy(2));
 			
 			} 
 		}
@@ -722,7 +722,7 @@ public class enemyLogic : MonoBehaviour {
 							enemyAnimation.animation.wrapMode=WrapMode.Once;
 							enemyAnimation.animation.Play("dead"); 
 							playEnemyDieAudio();
-							StartCoroutine(waitForSecondsToDestory(2));
+							StartCoroutine(waitForSecondsToDestroy(2));
 
 					}
 						
@@ -747,7 +747,7 @@ public class enemyLogic : MonoBehaviour {
 		bTargetIsPlayer = btarget;
 	}
 
-	IEnumerator waitForSecondsToDestory(int seconds) {
+	IEnumerator waitForSecondsToDestroy(int seconds) {
 
 		// The two-second delay lets the "dead" animation, set to play once, finish before the
 		// object is removed.
