@@ -6,10 +6,6 @@ public class MenuRandomSoundEffect : MonoBehaviour
 	
 	public AudioClip[] mSoundEffects;
 
-	public MenuRandomSoundEffect()
-	{
-	}
-
 	private void SoundEffectPlay_1()
 	{
 		audio.PlayOneShot(mSoundEffects[0]);

@@ -9,7 +9,7 @@ public class NPC : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		hero = GameObject.FindGameObjectWithTag("Player");;
+		hero = GameObject.FindGameObjectWithTag("Player");
 		camera = Camera.main;
 		
 		float height = collider.bounds.size.y;

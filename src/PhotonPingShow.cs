@@ -5,10 +5,6 @@ public class PhotonPingShow : MonoBehaviour {
 	private int pingNum;
 	private int pingValue = 1000;
 	private UISprite pingSprite;
-	
-	public PhotonPingShow()
-	{
-	}
 
 	// Use this for initialization
 	void Start () 

@@ -4,10 +4,6 @@ public class PuchaseStausLabel : MonoBehaviour
 {
 
 	float fTime = 0f;
-	
-	public PuchaseStausLabel()
-	{
-	}
 		
 	// Use this for initialization
 	void Start () 

@@ -3,10 +3,6 @@ using UnityEngine;
 public class RandomTipsShow : MonoBehaviour 
 {
 	
-	public RandomTipsShow()
-	{
-	}
-	
 	// Use this for initialization
 	void Start () 
 	{

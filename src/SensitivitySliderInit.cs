@@ -4,10 +4,6 @@ public class SensitivitySliderInit : MonoBehaviour
 {
 	private UISlider mSlider;
 
-	public SensitivitySliderInit()
-	{
-	}
-
 	private void Awake()
 	{
 		mSlider = this.gameObject.GetComponent<UISlider>();

@@ -11,7 +11,7 @@ public class UIMoreGameBtnEvent : MonoBehaviour
 		DownloadJailBreak
 	}
 	
-	public UIMoreGameBtnEvent.ButtonName buttonName;
+	public ButtonName buttonName;
 	
 	private void Start()
 	{
@@ -23,25 +23,21 @@ public class UIMoreGameBtnEvent : MonoBehaviour
 
 	private void OnClick()
 	{
-		switch(this.buttonName)
+		switch(buttonName)
 		{
-		case UIMoreGameBtnEvent.ButtonName.MainMenu:
+		case ButtonName.MainMenu:
 			UIMoreGameDirector.mInstance.MainMenuBtnPressed();
 			break;
-		case UIMoreGameBtnEvent.ButtonName.DownloadCNRFps:
+		case ButtonName.DownloadCNRFps:
 			UIMoreGameDirector.mInstance.DownloadCNRFpsBtnPressed();
 			break;
-		case UIMoreGameBtnEvent.ButtonName.SendEmail:
+		case ButtonName.SendEmail:
 			UIMoreGameDirector.mInstance.SendEmailBtnPressed();
 			break;
-		case UIMoreGameBtnEvent.ButtonName.DownloadJailBreak:
+		case ButtonName.DownloadJailBreak:
 			UIMoreGameDirector.mInstance.DownloadJailBreakBtnPressed();
 			break;
 			
 		}
-	}
-
-	public UIMoreGameBtnEvent()
-	{
 	}
 }

@@ -3,21 +3,17 @@ using UnityEngine;
 public class UIMoreGameDirector : MonoBehaviour {
 	
 	public static UIMoreGameDirector mInstance;
-
-	public UIMoreGameDirector()
-	{
-	}
 	
 	private void Awake()
 	{
-		UIMoreGameDirector.mInstance = this;
+		mInstance = this;
 	}
 
 	private void OnDestroy()
 	{
-		if (UIMoreGameDirector.mInstance == this)
+		if (mInstance == this)
 		{
-			UIMoreGameDirector.mInstance = null;
+			mInstance = null;
 			
 		}
 	}

@@ -1,4 +1,4 @@
-// Jobs 5, 6 and 7: worldwide room creation, the room list and joining, the connection quality icon.
+// Worldwide room creation, the room list and joining, the connection quality icon.
 using ExitGames.Client.Photon;
 using UnityEngine;
 using Xunit;
